@@ -1120,9 +1120,31 @@ public class PlusConnector : PlusDefine
 		case Command.TOKEN:
 		break;
 		case Command.VERIFY_RECEIPT:
+			DefaultResult DR8 = new DefaultResult();
+			DR8 = (DefaultResult)JsonFx.Json.JsonReader.Deserialize(
+																		www.text, typeof(DefaultResult));
+			OnIAPVerifyReceiptResult(DR8.result, DR8.result_message);
+			m_ServerTime = DR8.server_time;
+			m_ProcessTime = DR8.process_time;
 			break;
 		
 		case Command.SHOPITEMLIST:
+			
+			m_ShopItemList.Clear();
+			ShopItemListResult SILR = new ShopItemListResult();
+			SILR = (ShopItemListResult)JsonFx.Json.JsonReader.Deserialize(
+				www.text, typeof(ShopItemListResult));
+			
+			if(SILR.result >= 0) 	
+			{
+				if(SILR.item_list != null)
+				{
+					for(int i = 0; i < SILR.item_list.Length; i++)
+					{
+						m_ShopItemList.Add(SILR.item_list[i]);
+					}
+				}
+			}
 			break;
 			
 		case Command.PASSTO:

@@ -236,3 +236,94 @@ class AdResult
     public string resultMessage = "";
     public string command = "";
 }
+
+public class VersionControlData
+{
+    public int result;
+}
+
+public class ShopItemListResult
+{
+    public int result;
+    public long server_time;
+    public long process_time;
+    public ShopItemData[] item_list;
+    public string result_message = "";
+    public string uniqid = "";
+}
+
+public class AdData
+{
+    public enum AdType
+    {
+        EXIT_WINDOW,
+        NEWS_BANNER,
+        ADMOB
+    }
+    public int ad_no;
+}
+
+public class NoticeInfoData
+{
+    public int notice_no;
+}
+
+public class GiftItemData
+{
+    public int gift_no;
+}
+
+public class CouponData
+{
+    public int coupon_no;
+}
+
+public class MailData
+{
+    public int mail_no;
+    public string sender_id = "";
+    public string sender_name = "";
+    public string reciver = "";
+    public string title = "";
+    public string message = "";
+    public int item_id;
+    public int item_count;
+}
+
+public class TalkData
+{
+    public int talk_no;
+    public int type;
+    public int parent_no;
+    public int group_no;
+    public string user_id = "";
+    public string user_name = "";
+    public string user_photo = "";
+    public string title = "";
+    public string content = "";
+    public int security;
+}
+
+public class RankingData
+{
+    public string name = "";
+    public string photo_url = "";
+    public int level;
+    public long point;
+    public string info = "";
+}
+
+public class ShopItemData
+{
+    public int item_id;
+    public string itemname = "";
+    public string cost = "";
+}
+
+public class VerifyFriendData
+{
+}
+
+public class RewardData
+{
+}
