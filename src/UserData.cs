@@ -3,19 +3,9 @@
 /// </summary>
 public class UserData
 {
+	public static readonly UserData Instance = new UserData();
+
 	public string m_UniqID = "";
 	public string m_UserID = "";
 	public string m_Email = "";
-
-	private static UserData current = null;
-
-	public static UserData Instance
-	{
-		get{
-			if (UserData.current == null){
-				UserData.current = new UserData();
-			}
-			return current;
-		}
-	}
 }
