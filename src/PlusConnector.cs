@@ -542,6 +542,7 @@ public class PlusConnector : PlusDefine
 	{
 		if (www.error != null) {
 			Debug.Log("[Error] " + www.error);
+			return;
 		}
 		Debug.Log("OnHttpRequest "+ www.text);
 		CommandResulrt CMD_RESULT = new CommandResulrt();
@@ -791,10 +792,10 @@ public class PlusConnector : PlusDefine
 			GIR = (GiftItemListResult)JsonFx.Json.JsonReader.Deserialize(www.text, typeof(GiftItemListResult));
 			
 			
-			// m_GiftList is not cleared here, so each successful response appends to the entries
-			// from earlier calls.
+			// m_GiftList is refilled by each successful response.
 			if(GIR.result >= 0) 	
 			{
+				m_GiftList.Clear();
 				if(GIR.gift_list != null)
 				{
 						for(int i = 0; i < GIR.gift_list.Length; i++)
@@ -818,10 +819,10 @@ public class PlusConnector : PlusDefine
 			CLR = (CouponListResult)JsonFx.Json.JsonReader.Deserialize(www.text, typeof(CouponListResult));
 			
 			
-			// m_CouponList is also appended to without clearing, so repeated fetches accumulate
-			// entries.
+			// m_CouponList is also refilled by each successful response.
 			if(CLR.result >= 0) 	
 			{
+				m_CouponList.Clear();
 				if(CLR.coupon_list != null)
 				{
 						for(int i = 0; i < CLR.coupon_list.Length; i++)
@@ -972,10 +973,12 @@ public class PlusConnector : PlusDefine
 			ADR_EXIT = (AdResult)JsonFx.Json.JsonReader.Deserialize(
 				www.text, typeof(AdResult));
 			
-			// All three ad lists only grow. The exit-window list requires a non-negative result,
-			// while the news and AdMob lists below accept ad_list whatever the result is.
+			// Each ad list is refilled by a response with ad_list. The exit-window list requires a
+			// non-negative result, while the news and AdMob lists below accept ad_list whatever the
+			// result is.
 			if(ADR_EXIT.result >= 0 && ADR_EXIT.ad_list != null) 	
 			{
+				m_ADExitWindowList.Clear();
 				for(int i = 0; i < ADR_EXIT.ad_list.Length; i++)
 				{
 					m_ADExitWindowList.Add(ADR_EXIT.ad_list[i]);
@@ -991,6 +994,7 @@ public class PlusConnector : PlusDefine
 			
 			if(ADR_NEWS.ad_list != null) 	
 			{
+				m_ADNewsBannerList.Clear();
 				for(int i = 0; i < ADR_NEWS.ad_list.Length; i++)
 				{
 					m_ADNewsBannerList.Add(ADR_NEWS.ad_list[i]);
@@ -1005,6 +1009,7 @@ public class PlusConnector : PlusDefine
 			
 			if(ADR_ADMOB.ad_list != null) 	
 			{
+				m_ADmobList.Clear();
 				for(int i = 0; i < ADR_ADMOB.ad_list.Length; i++)
 				{
 					m_ADmobList.Add(ADR_ADMOB.ad_list[i]);
@@ -1394,6 +1399,7 @@ public class PlusConnector : PlusDefine
 		var PARAMS = buildRequestParamsForPost();
 		PARAMS.Add("cmd", CMD.GetHashCode()+ "");
 		PARAMS.Add("snsid", Convert.ToString((UNIQID==null?"":UNIQID)));
+		PARAMS.Add("keyword", Convert.ToString((KEY==null?"":KEY)));
 		PARAMS.Add("version", VERSION + "");
 		
 		var url = SERVER_MOBILE_URL + API_USER_DOWNLOAD_SAVEFILE;

@@ -146,7 +146,7 @@ public class JobTests
 		PLUS.uploadSaveFile(Command.UPLOADSAVEFILE, "sns-1", "slot", 2, "bytes");
 		Assert.Equal("bytes", (string)Setup.Sent("user/uploadSaveFile")["data"]);
 		PLUS.downloadSaveFile(Command.DOWNLOADSAVEFILE, "sns-1", "slot", 2);
-		Assert.Equal("sns-1", (string)Setup.Sent("user/downloadSaveFile")["snsid"]);
+		Assert.Equal("slot", (string)Setup.Sent("user/downloadSaveFile")["keyword"]);
 		PLUS.resetSaveFile(Command.RESETSAVEFILE, "sns-1", "slot", "");
 		Assert.Equal("slot", (string)Setup.Sent("user/resetSaveFile")["keyword"]);
 	}
@@ -200,26 +200,25 @@ public class JobTests
 	}
 
 	[Fact]
-	public void GiftsAreAppended()
+	public void GiftsAreListedOnce()
 	{
-		int BEFORE = PLUS.getGiftList().Count;
 		ArrayList GOT = null;
 		PLUS.OnGiftList += LIST => GOT = LIST;
 		PLUS.getGiftList(Command.GETGIFTLIST);
 		PLUS.getGiftList(Command.GETGIFTLIST);
-		Assert.Equal(BEFORE + 2, GOT.Count);
-		Assert.Equal(1, ((GiftItemData)GOT[GOT.Count - 1]).gift_no);
+		Assert.Equal(new[] { 1 }, GOT.Cast<GiftItemData>().Select(G => G.gift_no));
 		PLUS.setGiftLog(Command.SETGIFTLOG, 1);
 		Assert.Equal("1", (string)Setup.Sent("gift/setLog")["gift_no"]);
 	}
 
 	[Fact]
-	public void CouponsAreAppendedAndVerified()
+	public void CouponsAreListedOnceAndVerified()
 	{
 		ArrayList GOT = null;
 		PLUS.OnCouponList += LIST => GOT = LIST;
 		PLUS.getCouponList(Command.COUPONLIST);
-		Assert.Equal(1, ((CouponData)GOT[GOT.Count - 1]).coupon_no);
+		PLUS.getCouponList(Command.COUPONLIST);
+		Assert.Equal(new[] { 1 }, GOT.Cast<CouponData>().Select(C => C.coupon_no));
 		PLUS.getCouponVerify(Command.COUPONVERIFY, "WELCOME100");
 		Assert.Equal("WELCOME100", (string)Setup.Sent("coupon/verify")["coupon_num"]);
 		PLUS.setCouponLog(Command.SETCOUPONLOG, 1);
@@ -275,12 +274,15 @@ public class JobTests
 	[Fact]
 	public void AdsFillTheirListsAndViewsGoToTheAdsPath()
 	{
-		PLUS.getAdForExitWindow(Command.ADLIST_EXIT);
-		PLUS.getAdForNewsBanner(Command.ADLIST_NEWS);
-		PLUS.getAdmobList(Command.ADLIST_ADMOB);
-		Assert.Equal(1, ((AdData)PLUS.getADExitWindowList()[0]).ad_no);
-		Assert.Equal(2, ((AdData)PLUS.getADNewsBannerList()[0]).ad_no);
-		Assert.Equal(3, ((AdData)PLUS.getADmobList()[0]).ad_no);
+		for(int i = 0; i < 2; i++)
+		{
+			PLUS.getAdForExitWindow(Command.ADLIST_EXIT);
+			PLUS.getAdForNewsBanner(Command.ADLIST_NEWS);
+			PLUS.getAdmobList(Command.ADLIST_ADMOB);
+		}
+		Assert.Equal(1, PLUS.getADExitWindowList().Cast<AdData>().Single().ad_no);
+		Assert.Equal(2, PLUS.getADNewsBannerList().Cast<AdData>().Single().ad_no);
+		Assert.Equal(3, PLUS.getADmobList().Cast<AdData>().Single().ad_no);
 		PLUS.setAdView(Command.ADVIEW, 2);
 		Setup.Sent("ad/setView/2");
 		PLUS.setAdClick(Command.ADCLICK, 3);

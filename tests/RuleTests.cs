@@ -1,4 +1,6 @@
+using System;
 using System.Collections;
+using System.IO;
 using Xunit;
 using Command = PlusDefine.Command;
 
@@ -60,5 +62,25 @@ public class RuleTests
 		{
 			PLUS.setRootIP(Setup.ROOT);
 		}
+	}
+
+	[Fact]
+	public void AFailedRequestIsLoggedAndDropped()
+	{
+		var LOG = new StringWriter();
+		var OUT = Console.Out;
+		Console.SetOut(LOG);
+		PLUS.setRootIP("http://127.0.0.1:1/");
+		try
+		{
+			PLUS.getMailCount(Command.GETMAILCOUNT);
+		}
+		finally
+		{
+			Console.SetOut(OUT);
+			PLUS.setRootIP(Setup.ROOT);
+		}
+		Assert.Contains("[Error]", LOG.ToString());
+		Assert.DoesNotContain("Exception", LOG.ToString());
 	}
 }
