@@ -545,9 +545,9 @@ public class PlusConnector : PlusDefine
 			return;
 		}
 		Debug.Log("OnHttpRequest "+ www.text);
-		CommandResulrt CMD_RESULT = new CommandResulrt();
-		CMD_RESULT = (CommandResulrt)JsonFx.Json.JsonReader.Deserialize(
-							www.text, typeof(CommandResulrt));
+		CommandResult CMD_RESULT = new CommandResult();
+		CMD_RESULT = (CommandResult)JsonFx.Json.JsonReader.Deserialize(
+							www.text, typeof(CommandResult));
 		
 		// Responses are routed by the command number the server echoes back in the body, not by
 		// which request was sent. A response whose number matches no case is dropped without any

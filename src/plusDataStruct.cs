@@ -5,10 +5,10 @@
 using JsonFx.Json;
 
 /**
-* @class CommandResulrt
-* @brief CommandResulrt Class
+* @class CommandResult
+* @brief CommandResult Class
 */
-public class CommandResulrt
+public class CommandResult
 {
     /// <summary>
     /// This has no initializer, so it stays null when the response has no cmd key.
