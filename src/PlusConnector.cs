@@ -545,8 +545,7 @@ public class PlusConnector : PlusDefine
 			return;
 		}
 		Debug.Log("OnHttpRequest "+ www.text);
-		CommandResult CMD_RESULT = new CommandResult();
-		CMD_RESULT = (CommandResult)JsonFx.Json.JsonReader.Deserialize(
+		CommandResult CMD_RESULT = (CommandResult)JsonFx.Json.JsonReader.Deserialize(
 							www.text, typeof(CommandResult));
 		
 		// Responses are routed by the command number the server echoes back in the body, not by
@@ -556,8 +555,7 @@ public class PlusConnector : PlusDefine
 		switch(CMD)
 		{		
 		case Command.CHECKUPDATE:			
-			VersionControlData VCD = new VersionControlData();
-			VCD = (VersionControlData)JsonFx.Json.JsonReader.Deserialize(
+			VersionControlData VCD = (VersionControlData)JsonFx.Json.JsonReader.Deserialize(
 																			www.text, typeof(VersionControlData));
 			// On a negative result the previously stored version data is kept, and
 			// OnDownLoadNewVersion is not raised.
@@ -576,8 +574,7 @@ public class PlusConnector : PlusDefine
 			
 
 		case Command.ISUSERAGREE:			
-			UserAgreeResult  UAR = new UserAgreeResult();
-			UAR = (UserAgreeResult)JsonFx.Json.JsonReader.Deserialize(
+			UserAgreeResult  UAR = (UserAgreeResult)JsonFx.Json.JsonReader.Deserialize(
 																		www.text, typeof(UserAgreeResult));
 			if(UAR.result < 0) 	
 			{
@@ -597,8 +594,7 @@ public class PlusConnector : PlusDefine
 		
 		
 		case Command.IAPLOG:
-			DefaultResult DR1 = new DefaultResult();
-			DR1 = (DefaultResult)JsonFx.Json.JsonReader.Deserialize(
+			DefaultResult DR1 = (DefaultResult)JsonFx.Json.JsonReader.Deserialize(
 																		www.text, typeof(DefaultResult));
 			m_ServerTime = DR1.server_time;
 			m_ProcessTime = DR1.process_time;
@@ -606,8 +602,7 @@ public class PlusConnector : PlusDefine
 		
 		
 		case Command.GETUNIQID:		
-			LoginResult LR_1 = new LoginResult();
-			LR_1 = (LoginResult)JsonFx.Json.JsonReader.Deserialize(
+			LoginResult LR_1 = (LoginResult)JsonFx.Json.JsonReader.Deserialize(
 																		www.text, typeof(LoginResult));
 			// Server and process time are copied even when the result is negative. Only the uniq
 			// id and the event depend on success.
@@ -622,8 +617,7 @@ public class PlusConnector : PlusDefine
 			break;
 		case Command.LOGIN:
 			
-			LoginResult LR = new LoginResult();
-			LR = (LoginResult)JsonFx.Json.JsonReader.Deserialize(
+			LoginResult LR = (LoginResult)JsonFx.Json.JsonReader.Deserialize(
 																	www.text, typeof(LoginResult));
 			// On login success the stored uniq id is replaced by the server's value, so later
 			// requests carry it in "uniqid".
@@ -645,8 +639,7 @@ public class PlusConnector : PlusDefine
 		
 		case Command.BINDSNS:
 			
-			DefaultResult DR2 = new DefaultResult();
-			DR2 = (DefaultResult)JsonFx.Json.JsonReader.Deserialize(
+			DefaultResult DR2 = (DefaultResult)JsonFx.Json.JsonReader.Deserialize(
 																		www.text, typeof(DefaultResult));
 			if(DR2.result < 0) 	
 			{
@@ -667,8 +660,7 @@ public class PlusConnector : PlusDefine
 		
 		case Command.VERIFYFRIEND:
 			
-			VerifyFriendResult VF = new VerifyFriendResult();
-			VF = (VerifyFriendResult)JsonFx.Json.JsonReader.Deserialize(
+			VerifyFriendResult VF = (VerifyFriendResult)JsonFx.Json.JsonReader.Deserialize(
 																		www.text, typeof(VerifyFriendResult));
 			
 		break;		
@@ -683,8 +675,7 @@ public class PlusConnector : PlusDefine
 		
 		case Command.SAVEPLAYERDATA:
 			
-			DefaultResult DR3 = new DefaultResult();
-			DR3 = (DefaultResult)JsonFx.Json.JsonReader.Deserialize(
+			DefaultResult DR3 = (DefaultResult)JsonFx.Json.JsonReader.Deserialize(
 																		www.text, typeof(DefaultResult));
 			if(DR3.result < 0) 	
 			{
@@ -699,8 +690,7 @@ public class PlusConnector : PlusDefine
 			break;
 		case Command.LOADPLAYERDATA:
 			
-			UserDataResult UDR = new UserDataResult();
-			UDR = (UserDataResult)JsonFx.Json.JsonReader.Deserialize(
+			UserDataResult UDR = (UserDataResult)JsonFx.Json.JsonReader.Deserialize(
 																		www.text, typeof(UserDataResult));
 			// Nothing is raised on failure, so a caller waiting on OnLoadPlayerData gets no signal
 			// for a failed load.
@@ -724,23 +714,20 @@ public class PlusConnector : PlusDefine
 				
 		case Command.PLAYLOG:
 			
-			DefaultResult DR4 = new DefaultResult();
-			DR4 = (DefaultResult)JsonFx.Json.JsonReader.Deserialize(
+			DefaultResult DR4 = (DefaultResult)JsonFx.Json.JsonReader.Deserialize(
 																		www.text, typeof(DefaultResult));
 			m_ServerTime = DR4.server_time;
 			m_ProcessTime = DR4.process_time;
 		break;
 		case Command.CURRENCYLOG:
 			
-			DefaultResult DR5 = new DefaultResult();
-			DR5 = (DefaultResult)JsonFx.Json.JsonReader.Deserialize(
+			DefaultResult DR5 = (DefaultResult)JsonFx.Json.JsonReader.Deserialize(
 																		www.text, typeof(DefaultResult));
 			m_ServerTime = DR5.server_time;
 			m_ProcessTime = DR5.process_time;
 		break;
 		case Command.NOTICELIST:			
-			NoticeListResult NLR = new NoticeListResult();
-			NLR = (NoticeListResult)JsonFx.Json.JsonReader.Deserialize(www.text, typeof(NoticeListResult));
+			NoticeListResult NLR = (NoticeListResult)JsonFx.Json.JsonReader.Deserialize(www.text, typeof(NoticeListResult));
 			
 			// The list is emptied before the result is checked. A failed response therefore leaves
 			// it empty, and OnNoticeList is not raised.
@@ -761,8 +748,7 @@ public class PlusConnector : PlusDefine
 			break;
 		
 		case Command.NOTICECOUNT:			
-			NoticeCountResult NCR = new NoticeCountResult();
-			NCR = (NoticeCountResult)JsonFx.Json.JsonReader.Deserialize(
+			NoticeCountResult NCR = (NoticeCountResult)JsonFx.Json.JsonReader.Deserialize(
 				www.text, typeof(NoticeCountResult));
 			
 			if(NCR.result < 0) 	
@@ -778,8 +764,7 @@ public class PlusConnector : PlusDefine
 			break;
 
 		case Command.SETNOTICELOG:
-			NoticeLogResult NLR2 = new NoticeLogResult();
-			NLR2 = (NoticeLogResult)JsonFx.Json.JsonReader.Deserialize(
+			NoticeLogResult NLR2 = (NoticeLogResult)JsonFx.Json.JsonReader.Deserialize(
 																		www.text, typeof(NoticeLogResult));
 		break;
 		
@@ -788,8 +773,7 @@ public class PlusConnector : PlusDefine
 				
 		////////////////////////[ GIFT ] ///////////////////////
 		case Command.GETGIFTLIST:			
-			GiftItemListResult GIR = new GiftItemListResult();
-			GIR = (GiftItemListResult)JsonFx.Json.JsonReader.Deserialize(www.text, typeof(GiftItemListResult));
+			GiftItemListResult GIR = (GiftItemListResult)JsonFx.Json.JsonReader.Deserialize(www.text, typeof(GiftItemListResult));
 			
 			
 			// m_GiftList is refilled by each successful response.
@@ -808,15 +792,13 @@ public class PlusConnector : PlusDefine
 			
 		break;
 		case Command.SETGIFTLOG:
-			GiftItemLogResult GLR = new GiftItemLogResult();
-			GLR = (GiftItemLogResult)JsonFx.Json.JsonReader.Deserialize(
+			GiftItemLogResult GLR = (GiftItemLogResult)JsonFx.Json.JsonReader.Deserialize(
 																		www.text, typeof(GiftItemLogResult));
 		break;
 		
 		
 		case Command.COUPONLIST:			
-			CouponListResult CLR = new CouponListResult();
-			CLR = (CouponListResult)JsonFx.Json.JsonReader.Deserialize(www.text, typeof(CouponListResult));
+			CouponListResult CLR = (CouponListResult)JsonFx.Json.JsonReader.Deserialize(www.text, typeof(CouponListResult));
 			
 			
 			// m_CouponList is also refilled by each successful response.
@@ -838,8 +820,7 @@ public class PlusConnector : PlusDefine
 		
 		
 		case Command.COUPONVERIFY:			
-			CouponVerifyResult CVR = new CouponVerifyResult();
-			CVR = (CouponVerifyResult)JsonFx.Json.JsonReader.Deserialize(www.text, typeof(CouponVerifyResult));
+			CouponVerifyResult CVR = (CouponVerifyResult)JsonFx.Json.JsonReader.Deserialize(www.text, typeof(CouponVerifyResult));
 			
 		break;
 		
@@ -851,8 +832,7 @@ public class PlusConnector : PlusDefine
 		
 		///////////////////////////////[ RANKING ] /////////////////////////////////////
 		case Command.POSTSCORE:			
-			PostScoreResult PSR = new PostScoreResult();
-			PSR = (PostScoreResult)JsonFx.Json.JsonReader.Deserialize(www.text, typeof(PostScoreResult));
+			PostScoreResult PSR = (PostScoreResult)JsonFx.Json.JsonReader.Deserialize(www.text, typeof(PostScoreResult));
 			
 			if(PSR.result >= 0) 	
 			{
@@ -864,8 +844,7 @@ public class PlusConnector : PlusDefine
 		break;
 		
 		case Command.ADDSCORE:			
-			PostScoreResult PSR2 = new PostScoreResult();
-			PSR2 = (PostScoreResult)JsonFx.Json.JsonReader.Deserialize(www.text, typeof(PostScoreResult));
+			PostScoreResult PSR2 = (PostScoreResult)JsonFx.Json.JsonReader.Deserialize(www.text, typeof(PostScoreResult));
 			
 			if(PSR2.result >= 0) 	
 			{
@@ -882,8 +861,7 @@ public class PlusConnector : PlusDefine
 			// The ranking lists are cleared before parsing. Subscribers receive the stored list
 			// itself, so a later fetch of the same kind empties the list and refills it in place.
 			m_RankingList.Clear();
-			RankingListResult RLR = new RankingListResult();
-			RLR = (RankingListResult)JsonFx.Json.JsonReader.Deserialize(www.text, typeof(RankingListResult));
+			RankingListResult RLR = (RankingListResult)JsonFx.Json.JsonReader.Deserialize(www.text, typeof(RankingListResult));
 			
 			if(RLR.result >= 0) 	
 			{
@@ -906,8 +884,7 @@ public class PlusConnector : PlusDefine
 		case Command.GETRANKLIST_LOCAL:
 			
 			m_RankingListLocal.Clear();
-			RankingListResult RLRL = new RankingListResult();
-			RLRL = (RankingListResult)JsonFx.Json.JsonReader.Deserialize(www.text, typeof(RankingListResult));
+			RankingListResult RLRL = (RankingListResult)JsonFx.Json.JsonReader.Deserialize(www.text, typeof(RankingListResult));
 			
 			if(RLRL.result >= 0) 	
 			{
@@ -927,8 +904,7 @@ public class PlusConnector : PlusDefine
 		case Command.GETRANKLIST_FRIEND:
 			
 			m_RankingListFriend.Clear();
-			RankingListResult RLRL2 = new RankingListResult();
-			RLRL2 = (RankingListResult)JsonFx.Json.JsonReader.Deserialize(www.text, typeof(RankingListResult));
+			RankingListResult RLRL2 = (RankingListResult)JsonFx.Json.JsonReader.Deserialize(www.text, typeof(RankingListResult));
 			
 			if(RLRL2.result >= 0) 	
 			{
@@ -949,8 +925,7 @@ public class PlusConnector : PlusDefine
 		break;
 		
 		case Command.GETRANKTIME:
-			RankingListResult RLR_TIME = new RankingListResult();
-			RLR_TIME = (RankingListResult)JsonFx.Json.JsonReader.Deserialize(
+			RankingListResult RLR_TIME = (RankingListResult)JsonFx.Json.JsonReader.Deserialize(
 																				www.text, typeof(RankingListResult));
 			if(RLR_TIME.result >= 0) 	
 			{
@@ -969,8 +944,7 @@ public class PlusConnector : PlusDefine
 
 		case Command.ADLIST_EXIT:
 			
-			AdResult ADR_EXIT = new AdResult();
-			ADR_EXIT = (AdResult)JsonFx.Json.JsonReader.Deserialize(
+			AdResult ADR_EXIT = (AdResult)JsonFx.Json.JsonReader.Deserialize(
 				www.text, typeof(AdResult));
 			
 			// Each ad list is refilled by a response with ad_list. The exit-window list requires a
@@ -988,8 +962,7 @@ public class PlusConnector : PlusDefine
 			break;
 		case Command.ADLIST_NEWS:
 			
-			AdResult ADR_NEWS = new AdResult();
-			ADR_NEWS = (AdResult)JsonFx.Json.JsonReader.Deserialize(
+			AdResult ADR_NEWS = (AdResult)JsonFx.Json.JsonReader.Deserialize(
 				www.text, typeof(AdResult));
 			
 			if(ADR_NEWS.ad_list != null) 	
@@ -1003,8 +976,7 @@ public class PlusConnector : PlusDefine
 			
 			break;
 		case Command.ADLIST_ADMOB:
-			AdResult ADR_ADMOB = new AdResult();
-			ADR_ADMOB = (AdResult)JsonFx.Json.JsonReader.Deserialize(
+			AdResult ADR_ADMOB = (AdResult)JsonFx.Json.JsonReader.Deserialize(
 				www.text, typeof(AdResult));
 			
 			if(ADR_ADMOB.ad_list != null) 	
@@ -1027,8 +999,7 @@ public class PlusConnector : PlusDefine
 		case Command.GETMAILLIST:
 			
 			m_MailList.Clear();
-			MailListResult MLR = new MailListResult();
-			MLR = (MailListResult)JsonFx.Json.JsonReader.Deserialize(
+			MailListResult MLR = (MailListResult)JsonFx.Json.JsonReader.Deserialize(
 				www.text, typeof(MailListResult));
 			
 			if(MLR.result >= 0) 	
@@ -1048,8 +1019,7 @@ public class PlusConnector : PlusDefine
 		
 		case Command.GETMAILCOUNT:
 			
-			MailCountResult MCR = new MailCountResult();
-			MCR = (MailCountResult)JsonFx.Json.JsonReader.Deserialize(
+			MailCountResult MCR = (MailCountResult)JsonFx.Json.JsonReader.Deserialize(
 				www.text, typeof(MailCountResult));
 			
 			// Only a successful count raises OnMailCount. Failures are silent here, unlike the
@@ -1063,14 +1033,12 @@ public class PlusConnector : PlusDefine
 		
 		case Command.CHECKMAIL:
 			
-			MailCheckedResult MCR2 = new MailCheckedResult();
-			MCR2 = (MailCheckedResult)JsonFx.Json.JsonReader.Deserialize(
+			MailCheckedResult MCR2 = (MailCheckedResult)JsonFx.Json.JsonReader.Deserialize(
 																		www.text, typeof(MailCheckedResult));
 		break;
 		
 		case Command.SENDMAIL:
-			DefaultResult DR6 = new DefaultResult();
-			DR6 = (DefaultResult)JsonFx.Json.JsonReader.Deserialize(
+			DefaultResult DR6 = (DefaultResult)JsonFx.Json.JsonReader.Deserialize(
 																		www.text, typeof(DefaultResult));
 			
 			// The raw result code is passed through, so negative values reach the subscriber
@@ -1084,8 +1052,7 @@ public class PlusConnector : PlusDefine
 		case  Command.TALKLIST:
 			
 			m_TalkList.Clear();
-			TalkListResult TLR = new TalkListResult();
-			TLR = (TalkListResult)JsonFx.Json.JsonReader.Deserialize(
+			TalkListResult TLR = (TalkListResult)JsonFx.Json.JsonReader.Deserialize(
 				www.text, typeof(TalkListResult));
 			
 			if(TLR.result >= 0) 	
@@ -1104,8 +1071,7 @@ public class PlusConnector : PlusDefine
 		
 		case  Command.TALKPOST:
 			
-			DefaultResult DR7 = new DefaultResult();
-			DR7 = (DefaultResult)JsonFx.Json.JsonReader.Deserialize(
+			DefaultResult DR7 = (DefaultResult)JsonFx.Json.JsonReader.Deserialize(
 																		www.text, typeof(DefaultResult));
 			// TALKPOST reports failure through the event with the server's message. TALKLIST
 			// failures raise nothing.
@@ -1125,8 +1091,7 @@ public class PlusConnector : PlusDefine
 		case Command.TOKEN:
 		break;
 		case Command.VERIFY_RECEIPT:
-			DefaultResult DR8 = new DefaultResult();
-			DR8 = (DefaultResult)JsonFx.Json.JsonReader.Deserialize(
+			DefaultResult DR8 = (DefaultResult)JsonFx.Json.JsonReader.Deserialize(
 																		www.text, typeof(DefaultResult));
 			OnIAPVerifyReceiptResult(DR8.result, DR8.result_message);
 			m_ServerTime = DR8.server_time;
@@ -1136,8 +1101,7 @@ public class PlusConnector : PlusDefine
 		case Command.SHOPITEMLIST:
 			
 			m_ShopItemList.Clear();
-			ShopItemListResult SILR = new ShopItemListResult();
-			SILR = (ShopItemListResult)JsonFx.Json.JsonReader.Deserialize(
+			ShopItemListResult SILR = (ShopItemListResult)JsonFx.Json.JsonReader.Deserialize(
 				www.text, typeof(ShopItemListResult));
 			
 			if(SILR.result >= 0) 	
