@@ -1163,10 +1163,10 @@ public class PlusConnector : PlusDefine
 		PARAMS.Add("cmd", 
 					CMD.GetHashCode()+ "");
 		// A null argument is sent as an empty string, not as a missing or null field.
-		PARAMS.Add("itemname", Convert.ToString(ITEMNAME==null?"":ITEMNAME));
-		PARAMS.Add("cost", Convert.ToString(COST==null?"":COST));
+		PARAMS.Add("itemname", ITEMNAME==null?"":ITEMNAME);
+		PARAMS.Add("cost", COST==null?"":COST);
 		PARAMS.Add("state", STATE+ "");
-		PARAMS.Add("info", Convert.ToString(INFO==null?"":INFO));
+		PARAMS.Add("info", INFO==null?"":INFO);
 		
 		var url = SERVER_MOBILE_URL + API_IAP_SETLOG;
 		
@@ -1189,16 +1189,16 @@ public class PlusConnector : PlusDefine
 	{
 		var PARAMS = buildRequestParamsForPost();
 		PARAMS.Add("cmd", CMD.GetHashCode()+ "");
-		PARAMS.Add("order_id", Convert.ToString(ORDER_ID==null?"":ORDER_ID));
-		PARAMS.Add("order_signature", Convert.ToString(ORDER_SIGNATURE==null?"":ORDER_SIGNATURE));
-		PARAMS.Add("order_token", Convert.ToString(ORDER_TOKEN==null?"":ORDER_TOKEN));
-		PARAMS.Add("order_state", Convert.ToString(ORDER_STATE==null?"":ORDER_STATE));
-		PARAMS.Add("packageName", Convert.ToString(PACKAGENAME==null?"":PACKAGENAME));
-		PARAMS.Add("productId", Convert.ToString(PRODUCTID==null?"":PRODUCTID));		
-		PARAMS.Add("developerPayload", Convert.ToString(DEVELOPERPAYLOAD==null?"":DEVELOPERPAYLOAD));
-		PARAMS.Add("json", Convert.ToString(JSON==null?"":JSON));		
-		PARAMS.Add("purchaseData", Convert.ToString(PURCHASEDATA==null?"":PURCHASEDATA));		
-		PARAMS.Add("dataSignature", Convert.ToString(DATASIGNATURE==null?"":DATASIGNATURE));		
+		PARAMS.Add("order_id", ORDER_ID==null?"":ORDER_ID);
+		PARAMS.Add("order_signature", ORDER_SIGNATURE==null?"":ORDER_SIGNATURE);
+		PARAMS.Add("order_token", ORDER_TOKEN==null?"":ORDER_TOKEN);
+		PARAMS.Add("order_state", ORDER_STATE==null?"":ORDER_STATE);
+		PARAMS.Add("packageName", PACKAGENAME==null?"":PACKAGENAME);
+		PARAMS.Add("productId", PRODUCTID==null?"":PRODUCTID);		
+		PARAMS.Add("developerPayload", DEVELOPERPAYLOAD==null?"":DEVELOPERPAYLOAD);
+		PARAMS.Add("json", JSON==null?"":JSON);		
+		PARAMS.Add("purchaseData", PURCHASEDATA==null?"":PURCHASEDATA);		
+		PARAMS.Add("dataSignature", DATASIGNATURE==null?"":DATASIGNATURE);		
 		var url = SERVER_MOBILE_URL + API_IAP_VERIFY_RECEIPT_GOOGLE;
 		
 		helper.post(CMD, url, PARAMS);
@@ -1215,8 +1215,8 @@ public class PlusConnector : PlusDefine
 		var PARAMS = buildRequestParamsForPost();
 		PARAMS.Add("cmd", 
 						CMD.GetHashCode()+ "");
-		PARAMS.Add("keyword", Convert.ToString(KEY==null?"":KEY));
-		PARAMS.Add("email", Convert.ToString(EMAIL==null?"":EMAIL));
+		PARAMS.Add("keyword", KEY==null?"":KEY);
+		PARAMS.Add("email", EMAIL==null?"":EMAIL);
 		
 		var url = SERVER_MOBILE_URL + API_USER_GET_UNIQID;
 		
@@ -1234,8 +1234,8 @@ public class PlusConnector : PlusDefine
 		var PARAMS = buildRequestParamsForPost();
 		PARAMS.Add("cmd", 
 					CMD.GetHashCode()+ "");
-		PARAMS.Add("password", Convert.ToString(PASSWORD==null?"":PASSWORD));
-		PARAMS.Add("userid", Convert.ToString(USERID==null?"":USERID));
+		PARAMS.Add("password", PASSWORD==null?"":PASSWORD);
+		PARAMS.Add("userid", USERID==null?"":USERID);
 		
 		var url = SERVER_MOBILE_URL + API_USER_LOGIN;
 		
@@ -1251,7 +1251,7 @@ public class PlusConnector : PlusDefine
 		var PARAMS = buildRequestParamsForPost();
 		PARAMS.Add("cmd", 
 					CMD.GetHashCode()+ "");
-		PARAMS.Add("uniqid", Convert.ToString(UNIQID==null?"":UNIQID));
+		PARAMS.Add("uniqid", UNIQID==null?"":UNIQID);
 		
 		var url = SERVER_MOBILE_URL + API_USER_LOGOUT;
 		
@@ -1270,7 +1270,7 @@ public class PlusConnector : PlusDefine
 		PARAMS.Add("cmd", 
 					CMD.GetHashCode()+ "");
 		PARAMS.Add("social_type", SOCIAL_TYPE+ "");
-		PARAMS.Add("snsid", Convert.ToString(SNSID==null?"":SNSID));
+		PARAMS.Add("snsid", SNSID==null?"":SNSID);
 		
 		var url = SERVER_MOBILE_URL + API_USER_BIND_SNS;
 		Debug.Log("bindSNS url : " + url);
@@ -1288,7 +1288,7 @@ public class PlusConnector : PlusDefine
 		PARAMS.Add("cmd", 
 					CMD.GetHashCode()+ "");
 		// The social type is sent as its decimal text, for example 2 becomes "2".
-		PARAMS.Add("social_type", Convert.ToString(SOCIAL_TYPE+ ""));
+		PARAMS.Add("social_type", SOCIAL_TYPE+ "");
 		PARAMS.Add("friend_list", FRIEND_LIST);		
 		
 		var url = SERVER_MOBILE_URL + API_USER_VERIFY_FRIENDS;
@@ -1306,9 +1306,9 @@ public class PlusConnector : PlusDefine
 	{		
 		var PARAMS = buildRequestParamsForPost();
 		PARAMS.Add("cmd", CMD.GetHashCode()+ "");
-		PARAMS.Add("uniqid", Convert.ToString(UNIQID==null?"":UNIQID));
-		PARAMS.Add("keyword", Convert.ToString(KEY==null?"":KEY));		
-		PARAMS.Add("data", Convert.ToString(DATA==null?"":DATA));		
+		PARAMS.Add("uniqid", UNIQID==null?"":UNIQID);
+		PARAMS.Add("keyword", KEY==null?"":KEY);		
+		PARAMS.Add("data", DATA==null?"":DATA);		
 		
 		var url = SERVER_MOBILE_URL + API_USER_SAVE_PLAYERDATA;
 		
@@ -1324,8 +1324,8 @@ public class PlusConnector : PlusDefine
 	{		
 		var PARAMS = buildRequestParamsForPost();
 		PARAMS.Add("cmd", CMD.GetHashCode()+ "");
-		PARAMS.Add("uniqid", Convert.ToString(UNIQID==null?"":UNIQID));
-		PARAMS.Add("keyword", Convert.ToString(KEY==null?"":KEY));
+		PARAMS.Add("uniqid", UNIQID==null?"":UNIQID);
+		PARAMS.Add("keyword", KEY==null?"":KEY);
 		
 		var url = SERVER_MOBILE_URL + API_USER_LOAD_PLAYERDATA;
 		
@@ -1343,10 +1343,10 @@ public class PlusConnector : PlusDefine
 		var PARAMS = buildRequestParamsForPost();
 		PARAMS.Add("cmd", CMD.GetHashCode()+ "");
 		// The UNIQID argument is sent under the key "snsid" for the save-file endpoints.
-		PARAMS.Add("snsid", Convert.ToString((UNIQID==null?"":UNIQID)));
-		PARAMS.Add("keyword", Convert.ToString((KEY==null?"":KEY)));		
+		PARAMS.Add("snsid", UNIQID==null?"":UNIQID);
+		PARAMS.Add("keyword", KEY==null?"":KEY);		
 		PARAMS.Add("version", VERSION+ "");
-		PARAMS.Add("data", Convert.ToString((DATA==null?"":DATA)));
+		PARAMS.Add("data", DATA==null?"":DATA);
 		
 		var url = SERVER_MOBILE_URL + API_USER_UPLOAD_SAVEFILE;
 		
@@ -1362,8 +1362,8 @@ public class PlusConnector : PlusDefine
 	{		
 		var PARAMS = buildRequestParamsForPost();
 		PARAMS.Add("cmd", CMD.GetHashCode()+ "");
-		PARAMS.Add("snsid", Convert.ToString((UNIQID==null?"":UNIQID)));
-		PARAMS.Add("keyword", Convert.ToString((KEY==null?"":KEY)));
+		PARAMS.Add("snsid", UNIQID==null?"":UNIQID);
+		PARAMS.Add("keyword", KEY==null?"":KEY);
 		PARAMS.Add("version", VERSION + "");
 		
 		var url = SERVER_MOBILE_URL + API_USER_DOWNLOAD_SAVEFILE;
@@ -1380,8 +1380,8 @@ public class PlusConnector : PlusDefine
 	{
 		var PARAMS = buildRequestParamsForPost();
 		PARAMS.Add("cmd", CMD.GetHashCode()+ "");
-		PARAMS.Add("snsid", Convert.ToString((UNIQID==null?"":UNIQID)));
-		PARAMS.Add("keyword", Convert.ToString((KEY==null?"":KEY)));
+		PARAMS.Add("snsid", UNIQID==null?"":UNIQID);
+		PARAMS.Add("keyword", KEY==null?"":KEY);
 		
 		var url = SERVER_MOBILE_URL + API_USER_RESET_SAVEFILE;
 		
@@ -1416,7 +1416,7 @@ public class PlusConnector : PlusDefine
 		PARAMS.Add("label", LABEL+ "");
 		PARAMS.Add("value1", VALUE1+ "");
 		PARAMS.Add("value2", VALUE2+ "");
-		PARAMS.Add("jsondata", Convert.ToString(JSONDATA==null?"":JSONDATA));
+		PARAMS.Add("jsondata", JSONDATA==null?"":JSONDATA);
 		
 		var url = SERVER_MOBILE_URL + API_LOG_SET_PLAYLOG;
 		
@@ -1436,8 +1436,8 @@ public class PlusConnector : PlusDefine
 		PARAMS.Add("cmd", 
 						CMD.GetHashCode()+ "");
 		PARAMS.Add("level", LEVEL+ "");
-		PARAMS.Add("type", Convert.ToString(TYPE==null?"":TYPE));
-		PARAMS.Add("label", Convert.ToString(LABEL==null?"":LABEL));
+		PARAMS.Add("type", TYPE==null?"":TYPE);
+		PARAMS.Add("label", LABEL==null?"":LABEL);
 		PARAMS.Add("value", VALUE+ "");
 		PARAMS.Add("total", TOTAL+ "");
 		
@@ -1540,7 +1540,7 @@ public class PlusConnector : PlusDefine
 		var PARAMS = buildRequestParamsForPost();
 		PARAMS.Add("cmd", 
 						CMD.GetHashCode()+ "");
-		PARAMS.Add("coupon_num", Convert.ToString(COUPON_NUM==null?"":COUPON_NUM));
+		PARAMS.Add("coupon_num", COUPON_NUM==null?"":COUPON_NUM);
 		
 		var url = SERVER_MOBILE_URL + API_COUPON_VERIFY;
 		
@@ -1919,11 +1919,11 @@ public class PlusConnector : PlusDefine
 		var PARAMS = buildRequestParamsForPost();
 		PARAMS.Add("cmd", 
 			CMD.GetHashCode()+ "");
-		PARAMS.Add("sender_id", Convert.ToString(SENDER_ID==null?"":SENDER_ID));
-		PARAMS.Add("sender_name", Convert.ToString(SENDER_NAME==null?"":SENDER_NAME));
-		PARAMS.Add("reciver", Convert.ToString(RECIVER==null?"":RECIVER));
-		PARAMS.Add("title", Convert.ToString(TITLE==null?"":TITLE));
-		PARAMS.Add("message", Convert.ToString(MESSAGE==null?"":MESSAGE));
+		PARAMS.Add("sender_id", SENDER_ID==null?"":SENDER_ID);
+		PARAMS.Add("sender_name", SENDER_NAME==null?"":SENDER_NAME);
+		PARAMS.Add("reciver", RECIVER==null?"":RECIVER);
+		PARAMS.Add("title", TITLE==null?"":TITLE);
+		PARAMS.Add("message", MESSAGE==null?"":MESSAGE);
 		PARAMS.Add("item_id", ITEM_ID+ "");
 		PARAMS.Add("item_count", ITEM_COUNT+ "");
 		
@@ -1973,11 +1973,11 @@ public class PlusConnector : PlusDefine
 		PARAMS.Add("group_no", GROUP_NO+ "");
 		// The poster id is taken from the stored uniq id, not from an argument, so it reflects the
 		// current sign-in.
-		PARAMS.Add("user_id", Convert.ToString(m_UserData.m_UniqID==null?"":m_UserData.m_UniqID));
-		PARAMS.Add("user_name", Convert.ToString(USER_NAME==null?"":USER_NAME));
-		PARAMS.Add("user_photo", Convert.ToString(USER_PHOTO==null?"":USER_PHOTO));
-		PARAMS.Add("title", Convert.ToString(TITLE==null?"":TITLE));
-		PARAMS.Add("content", Convert.ToString(CONTENT==null?"":CONTENT));
+		PARAMS.Add("user_id", m_UserData.m_UniqID==null?"":m_UserData.m_UniqID);
+		PARAMS.Add("user_name", USER_NAME==null?"":USER_NAME);
+		PARAMS.Add("user_photo", USER_PHOTO==null?"":USER_PHOTO);
+		PARAMS.Add("title", TITLE==null?"":TITLE);
+		PARAMS.Add("content", CONTENT==null?"":CONTENT);
 		PARAMS.Add("security", SECURITYMODE+ "");
 		
 		var url = SERVER_MOBILE_URL + API_TALK_POST;
@@ -2009,7 +2009,7 @@ public class PlusConnector : PlusDefine
 		var PARAMS = buildRequestParamsForPost();
 		PARAMS.Add("cmd", 
 						CMD.GetHashCode()+ "");
-		PARAMS.Add("keyword", Convert.ToString(KEYWORD==null?"":KEYWORD));
+		PARAMS.Add("keyword", KEYWORD==null?"":KEYWORD);
 		
 		var url = SERVER_MOBILE_URL + API_URL_PASSTO;
 		
