@@ -112,7 +112,7 @@ public class PlusConnector : PlusDefine
 	public delegate void OnSendMailResultDele(int RESULT, string RESULT_MESSAGE); 
 	public delegate void OnDownLoadNewVersionDele(VersionControlData VCD); 
 	public delegate void OnTalkListDele(ArrayList TALKLIST);
-	public delegate void OnTalkSendResultDele(bool TRUEFALSE, string DR);
+	public delegate void OnTalkSendResultDele(bool TRUEFALSE, string RESULT_MESSAGE);
 	public delegate void OnIAPVerifyReceiptDele(int RESULT, string RESULT_MESSAGE);
 	
 	public event OnLoginDele OnLogin;
@@ -325,9 +325,9 @@ public class PlusConnector : PlusDefine
 		m_Platform = PID;											
 	}
 
-	public void setUniqID(string DOS)
+	public void setUniqID(string UNIQID)
 	{
-		m_UserData.m_UniqID = DOS;										
+		m_UserData.m_UniqID = UNIQID;										
 	}
 	
 	public string getUniqID()
